@@ -1,0 +1,153 @@
+// Builds each scene's objects in code, in place of the engine's scene files. Art is a blank
+// placeholder: a Texture with a name (digits are named "0".."9").
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes {
+	public static void Build (string scene) {
+		switch (scene) {
+		case "Splash":
+			Splash splash = Obj("Splash", null, 0, 0, 0).AddComponent<Splash>();
+			splash.name = Obj("Name", null, 0, 0, 0);
+			Look(splash.name, "Name");
+			break;
+		case "LoadingScreen":
+			Obj("Loading", null, 0, 0, 0).AddComponent<LoadingScreen>();
+			break;
+		case "MainMenu":
+			Menu();
+			break;
+		}
+	}
+
+	static void Menu () {
+		GameObject m = Obj("Menu", null, 0, 0, 0);
+		MainMenu menu = m.AddComponent<MainMenu>();
+		Shop shop = m.AddComponent<Shop>();
+		shop.menu = menu;
+		menu.numsText = Digits();
+		menu.totalFoodNums = Row("FoodNums", null, 6, -4, 4);
+		menu.blocker = Obj("Blocker", null, 0, 0, -1);
+		menu.blocker.SetActive(false);
+		Button("Play", null, 0, 1, Buttons.ButtonType.levelSelect, menu);
+		Button("ShopButton", null, 0, -1, Buttons.ButtonType.shop, menu);
+		menu.controlToggle = Button("ControlToggle", null, 3, -3, Buttons.ButtonType.controlToggle, menu);
+		menu.controlToggle.touchText = Tex("touch");
+		menu.controlToggle.stickText = Tex("stick");
+
+		menu.control = Screen("Controls", new Vector3(20, 0, 0), Vector3.zero);
+		Button("Touch", menu.control, -2, 0, Buttons.ButtonType.touch, menu);
+		Button("DualStick", menu.control, 2, 0, Buttons.ButtonType.dualStick, menu);
+		Button("ControlsBack", menu.control, 0, -3, Buttons.ButtonType.back, menu);
+
+		//level 1 is open; 2 to 7 have a lock with a price
+		menu.levelSelect = Screen("LevelSelect", new Vector3(0, 20, 0), Vector3.zero);
+		for (int i = 1; i <= 7; i++) {
+			float x = i * 2 - 8;
+			menu.levelButtons.Add(Button("Level" + i, menu.levelSelect, x, 1, Buttons.ButtonType.level, menu));
+			menu.levelButtons[i - 1].level = i;
+			if (i > 1) {
+				Buttons l = Button("Lock" + i, menu.levelSelect, x, 1, Buttons.ButtonType.levelLock, menu);
+				l.level = i;
+				l.price = (i - 1) * 50;
+			}
+			menu.collectButtons.Add(Button("Collect" + i, menu.levelSelect, x, -0.5f, Buttons.ButtonType.collect, menu));
+			menu.raceButtons.Add(Button("Race" + i, menu.levelSelect, x, -1.5f, Buttons.ButtonType.race, menu));
+			menu.tagButtons.Add(Button("Tag" + i, menu.levelSelect, x, -2.5f, Buttons.ButtonType.tag, menu));
+			menu.collectButtons[i - 1].gameObject.SetActive(false);
+			menu.raceButtons[i - 1].gameObject.SetActive(false);
+			menu.tagButtons[i - 1].gameObject.SetActive(false);
+		}
+		Button("LevelSelectBack", menu.levelSelect, 0, -4, Buttons.ButtonType.back, menu);
+
+		//item 0 is owned from the first run
+		menu.shop = Screen("Shop", new Vector3(0, -20, 0), Vector3.zero);
+		shop.shop_prices = new int[] { 0, 50, 200 };
+		shop.shop_Items = new GameObject[3];
+		shop.shop_Locks = new GameObject[3];
+		shop.shop_ItemTextures = new Texture[3];
+		for (int i = 0; i < 3; i++) {
+			Buttons item = Button("Item" + i, menu.shop, i * 3 - 3, 1, Buttons.ButtonType.shopItem, menu);
+			item.shop = shop;
+			shop.shop_Items[i] = item.gameObject;
+			shop.shop_ItemTextures[i] = Tex("Panda" + i);
+			shop.shop_Locks[i] = Obj("ItemLock" + i, menu.shop, i * 3 - 3, 1, -0.5f);
+		}
+		shop.current_Item = Obj("CurrentItem", menu.shop, 0, 3, 0);
+		Look(shop.current_Item, null);
+		Button("ShopBack", menu.shop, 0, -4, Buttons.ButtonType.back, menu);
+
+		shop.unlock_Menu = Screen("UnlockMenu", new Vector3(-20, 0, 0), new Vector3(0, 0, -2));
+		shop.numsText = menu.numsText;
+		shop.totalFoodNums = Row("PriceNums", shop.unlock_Menu, 4, -1, 1);
+		shop.yesButton = Button("Yes", shop.unlock_Menu, -1.5f, -1, Buttons.ButtonType.unlockYes, menu).gameObject;
+		shop.yesButton.GetComponent<Buttons>().shop = shop;
+		Button("No", shop.unlock_Menu, 1.5f, -1, Buttons.ButtonType.unlockNo, menu).shop = shop;
+	}
+
+	static GameObject Obj (string name, GameObject parent, float x, float y, float z) {
+		GameObject g = new GameObject(name);
+		if (parent != null)
+			g.transform.parent = parent.transform;
+		g.transform.localPosition = new Vector3(x, y, z);
+		return g;
+	}
+
+	static Texture Tex (string name) {
+		Texture t = new Texture();
+		t.name = name;
+		return t;
+	}
+
+	static Renderer Look (GameObject g, string texture) {
+		Renderer r = g.AddComponent<Renderer>();
+		if (texture != null)
+			r.material.mainTexture = Tex(texture);
+		return r;
+	}
+
+	static Collider Box (GameObject g, float x, float y, float z, bool trigger) {
+		Collider c = g.AddComponent<Collider>();
+		c.size = new Vector3(x, y, z);
+		c.isTrigger = trigger;
+		return c;
+	}
+
+	static List<Texture> Digits () {
+		List<Texture> digits = new List<Texture>();
+		for (int i = 0; i < 10; i++)
+			digits.Add(Tex(i.ToString()));
+		return digits;
+	}
+
+	//a digit row: its children show one digit each
+	static List<GameObject> Row (string name, GameObject parent, int count, float x, float y) {
+		GameObject row = Obj(name, parent, x, y, 0);
+		List<GameObject> digits = new List<GameObject>();
+		for (int i = 0; i < count; i++) {
+			digits.Add(Obj(name + i, row, i * 0.5f, 0, 0));
+			Look(digits[i], "0");
+		}
+		return digits;
+	}
+
+	static Buttons Button (string name, GameObject parent, float x, float y, Buttons.ButtonType type, MainMenu menu) {
+		GameObject g = Obj(name, parent, x, y, 0);
+		Look(g, name);
+		Box(g, 1, 1, 1, false);
+		Buttons b = g.AddComponent<Buttons>();
+		b.buttonType = type;
+		b.menu = menu;
+		return b;
+	}
+
+	//a screen that slides from its start point to its end point and back
+	static GameObject Screen (string name, Vector3 start, Vector3 end) {
+		GameObject g = Obj(name, null, start.x, start.y, start.z);
+		SmoothMove move = g.AddComponent<SmoothMove>();
+		move.start = Obj(name + "Start", null, start.x, start.y, start.z).transform;
+		move.end = Obj(name + "End", null, end.x, end.y, end.z).transform;
+		move.speed = 40;
+		return g;
+	}
+}
