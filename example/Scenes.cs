@@ -17,6 +17,9 @@ public static class Scenes {
 		case "MainMenu":
 			Menu();
 			break;
+		default:
+			Level();
+			break;
 		}
 	}
 
@@ -83,6 +86,130 @@ public static class Scenes {
 		shop.yesButton = Button("Yes", shop.unlock_Menu, -1.5f, -1, Buttons.ButtonType.unlockYes, menu).gameObject;
 		shop.yesButton.GetComponent<Buttons>().shop = shop;
 		Button("No", shop.unlock_Menu, 1.5f, -1, Buttons.ButtonType.unlockNo, menu).shop = shop;
+	}
+
+	//one layout for Level_1 to Level_7: the panda starts at the origin and walks ahead (+z) past
+	//the food and the race's points
+	static void Level () {
+		GameObject gui = Obj("GUI_Camera", null, 500, 0, 0);
+		gui.AddComponent<AudioSource>();
+		GamePlay gp = gui.AddComponent<GamePlay>();
+		LevelTimer timer = gui.AddComponent<LevelTimer>();
+		gp.numsText = Digits();
+		gp.raceTimer = 20;
+		gp.sound_carrots = Clip(0.04f);
+		gp.collectionHUD = Obj("CollectHUD", gui, 0, 4, 0);
+		gp.melonNums = Row("FruitNums", gp.collectionHUD, 4, 0, 0);
+		gp.raceHUD = Obj("RaceHUD", gui, 0, 4, 0);
+		gp.racePointsCurrents = Row("RaceCurrent", gp.raceHUD, 2, -3, 0);
+		gp.racePointsTotatls = Row("RaceTotal", gp.raceHUD, 2, -1, 0);
+		List<GameObject> time = Row("RaceTime", gp.raceHUD, 4, 1, 0);
+		gp.raceTimesMinTen = time[0];
+		gp.raceTimesMinOne = time[1];
+		gp.raceTimesSecTen = time[2];
+		gp.raceTimesSecOne = time[3];
+		gp.tagHUD = Obj("TagHUD", gui, 0, 3, 0);
+		time = Row("TagTime", gp.tagHUD, 4, 1, 0);
+		gp.tagTimesMinTen = time[0];
+		gp.tagTimesMinOne = time[1];
+		gp.tagTimesSecTen = time[2];
+		gp.tagTimesSecOne = time[3];
+		gp.clock = Obj("Clock", gui, 4, 4, 0);
+		timer.clockHand = Obj("ClockHand", gp.clock, 0, 0, 0);
+		gp.blackSquare = Look(Obj("BlackSquare", gui, 0, 0, -1), "black");
+		gp.part_Start = Obj("StartParticles", gui, 0, 0, 0).AddComponent<ParticleSystem>();
+		gp.part_carrots = Obj("FoodParticles", gui, 0, 0, 0).AddComponent<ParticleSystem>();
+		Button("Pause", gui, 4, 3, Buttons.ButtonType.pause, null).gp = gp;
+
+		//the pause screen is the end screen too
+		gp.pauseScreen = Screen("PauseScreen", new Vector3(500, 20, 0), new Vector3(500, 0, 0));
+		gp.pauseWords = Obj("PauseWords", gp.pauseScreen, 0, 2, 0);
+		gp.endGameWords = Obj("EndWords", gp.pauseScreen, 0, 2, 0);
+		gp.endRaceWordsWon = Obj("RaceWon", gp.pauseScreen, 0, 2, 0);
+		gp.endRaceWordsWon.SetActive(false);
+		gp.endRaceWordsLost = Obj("RaceLost", gp.pauseScreen, 0, 2, 0);
+		gp.endRaceWordsLost.SetActive(false);
+		gp.endGameTotals = Obj("EndTotals", gp.pauseScreen, 0, 0, 0);
+		gp.totals = Row("Totals", gp.endGameTotals, 6, -2, 0);
+		gp.pandaFood = Row("PandaFood", gp.endGameTotals, 4, 2, 0);
+		Button("MenuButton", gp.pauseScreen, 0, -2, Buttons.ButtonType.menu, null);
+
+		//both control rigs start inactive: GamePlay keeps the chosen one
+		gp.touchPanda = Obj("TouchControls", gui, 0, -3, 0);
+		GameObject forward = Obj("Forward", gp.touchPanda, 0, 0, 0);
+		Box(forward, 1, 1, 1, false);
+		HoldButton hold = forward.AddComponent<HoldButton>();
+		hold.norm = Look(forward, "forward").material.mainTexture;
+		hold.hold = Tex("held");
+		gp.touchPanda.SetActive(false);
+		gp.stickPanda = Obj("StickControls", gui, 0, -3, 0);
+		Joystick stick = Obj("MoveStick", gp.stickPanda, 0, 0, 0).AddComponent<Joystick>();
+		gp.stickPanda.SetActive(false);
+		gp.blockers = Obj("Blockers", gui, 0, -3, 0);
+
+		//the stick moves Player, the forward button Panda_prefab; the camera follows
+		GameObject player = Obj("Player", null, 0, 0, 0);
+		BearController bc = player.AddComponent<BearController>();
+		bc.moveStick = stick;
+		bc.mPos = Obj("mPos", player, 0, 0, 0).transform;
+		bc.movementSpeed = 4;
+		GameObject panda = Obj("Panda_prefab", player, 0, 0, 0);
+		panda.tag = "Player";
+		Box(panda, 1, 1, 1, false);
+		Look(panda, null);
+		panda.AddComponent<AudioSource>();
+		gp.bear = panda.AddComponent<CharaterController>();
+		gp.bear.gp = gp;
+		gp.bear.playerObj = player;
+		gp.bear.sound_eat = Clip(0.3f);
+		gp.bear.characters = new Texture[] { Tex("Panda0"), Tex("Panda1"), Tex("Panda2") };
+		GameObject cam = Obj("MainCamera", panda, 0, 3, -6);
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		Box(Obj("Ground", null, 0, -1, 0), 200, 1, 200, false);
+
+		Food("Carrot", PickUp.type.carrot, 0, 0, 3);
+		Food("Pumpkin", PickUp.type.pumpkin, 0, 0, 7);
+		Food("Melon", PickUp.type.melon, 0, 0, 12);
+		GameObject cross = Obj("RaceCross", null, 0, 0, 0);
+		cross.AddComponent<ParticleSystem>();
+		cross.SetActive(false);
+		string[] points = { "RaceStart", "RacePoint", "RaceEnd" };
+		for (int i = 0; i < 3; i++) {
+			GameObject g = Obj(points[i], null, 0, 0, 5 + i * 5);
+			Box(g, 2, 2, 1, true);
+			RacePoints r = g.AddComponent<RacePoints>();
+			r.pointType = (RacePoints.PointType)i;
+			r.part_raceCross = cross;
+			gp.racePoints.Add(r);
+		}
+		Transition fade = Obj("Transition", null, 0, 1, 18).AddComponent<Transition>();
+		fade.dark = Look(Obj("Dark", fade.gameObject, 0, 0, 0), "dark").transform;
+		fade.light = Look(Obj("Light", fade.gameObject, 0, 0, 0), "light").transform;
+		fade.light.renderer.material.color = new Color(1, 1, 1, 0.5f);
+	}
+
+	//food that shrinks away when eaten
+	static void Food (string name, PickUp.type type, float x, float y, float z) {
+		GameObject g = Obj(name, null, x, y, z);
+		g.tag = "PickUp";
+		Box(g, 1, 1, 1, true);
+		PickUp p = g.AddComponent<PickUp>();
+		p.pickUpType = type;
+		p.part = g.AddComponent<ParticleSystem>();
+		p.item = Obj(name + "Item", g, 0, 0.2f, 0);
+		Look(p.item, name);
+		p.item.AddComponent<ShrinkDestroy>();
+		p.item.AddComponent<Rotate>().speed = 90;
+		p.shadow = Obj(name + "Shadow", g, 0, -0.45f, 0);
+		Look(p.shadow, "shadow");
+		p.shadow.AddComponent<ShrinkDestroy>();
+	}
+
+	static AudioClip Clip (float length) {
+		AudioClip a = new AudioClip();
+		a.length = length;
+		return a;
 	}
 
 	static GameObject Obj (string name, GameObject parent, float x, float y, float z) {

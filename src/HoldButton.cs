@@ -18,6 +18,10 @@ public class HoldButton : MonoBehaviour {
 		}
 	}
 	
+	void OnMouseDrag () {
+		Holding();
+	}
+
 	public void Holding() {
 		// Each Holding call keeps the pressed texture for 0.25 seconds; it reverts once the calls
 		// stop.

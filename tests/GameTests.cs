@@ -7,6 +7,11 @@ public class GameTests {
 	//from the start to the main menu on a first run, with touch controls
 	const string Menu = "wait 7\ntap Touch";
 
+	//from the start into level 1 in that mode and with those controls
+	static string Level (string mode, string controls = "Touch") {
+		return "wait 7\ntap " + controls + "\ntap Play\ntap Level1\ntap " + mode + "1\nwait 3.1";
+	}
+
 	//a new saved-preferences file, as on a first run
 	static string NewPrefs () {
 		string file = Path.GetTempFileName();
@@ -99,7 +104,8 @@ public class GameTests {
 	public void ShopBuysAndWearsCharacters () {
 		string o = Play(NewPrefs(), Menu, "send Menu AddFood 60", "tap ShopButton", "tap Item2", "wait 1", "show UnlockMenu",
 			"tap No", "wait 1", "show UnlockMenu", "tap Item1", "wait 1", "show Yes", "tap Yes", "wait 1",
-			"number FoodNums", "show ItemLock1", "show UnlockMenu", "tap Item1", "prefs", "show CurrentItem");
+			"number FoodNums", "show ItemLock1", "show UnlockMenu", "tap Item1", "prefs", "show CurrentItem",
+			"tap Play", "tap Level1", "tap Collect1", "wait 3.1", "show Panda_prefab");
 		//too little food: no yes button
 		Assert.Contains("UnlockMenu active pos=(0.00, 0.00, -2.00)", o);
 		Assert.Contains("  Yes inactive", o);
@@ -110,5 +116,77 @@ public class GameTests {
 		Assert.Contains("ItemLock1 inactive", o);
 		Assert.Contains("Current_Character=1", o);
 		Assert.Contains("CurrentItem active pos=(0.00, 3.00, 0.00) rot=(0.00, 0.00, 0.00) tex=Panda1", o);
+		//the panda wears it in the level
+		Assert.Contains("Panda_prefab active pos=(0.00, 0.00, 0.00) rot=(0.00, 0.00, 0.00) tex=Panda1", o);
+	}
+
+	[Fact]
+	public void CollectGameCountsFoodUntilDayEnds () {
+		string o = Play(NewPrefs(), Level("Collect"), "hold Forward 1", "show Panda_prefab", "wait 5.6", "hold Forward 3.5",
+			"number FruitNums", "show Forward", "show Carrot", "wait 120", "show EndWords", "show ClockHand", "wait 2", "number Totals", "prefs");
+		//no walking during the intro
+		Assert.Contains("Panda_prefab active pos=(0.00, 0.00, 0.00)", o);
+		Assert.Contains("FruitNums 16", o);
+		Assert.Contains("Forward active pos=(500.00, -3.00, 0.00) rot=(0.00, 0.00, 0.00) tex=held", o);
+		Assert.Contains("no object Carrot", o);
+		Assert.Contains("EndWords active", o);
+		Assert.Contains("ClockHand active pos=(504.00, 4.00, 0.00) rot=(0.00, 0.00, 180.0", o);
+		Assert.Contains("Totals 16", o);
+		Assert.Contains("Total_Food=16", o);
+	}
+
+	[Fact]
+	public void RaceGameWonOrLostThenBackToMenu () {
+		string prefs = NewPrefs();
+		string o = Play(prefs, Level("Race"), "wait 6.5", "show Clock", "number RaceTotal", "hold Forward 1.3", "number RaceCurrent",
+			"show RaceStart", "show RacePoint", "wait 2", "number RaceTime", "hold Forward 2.5", "number RaceCurrent",
+			"show RaceWon", "number FruitNums", "wait 3", "tap MenuButton", "prefs", "wait 0.6", "number FoodNums");
+		Assert.Contains("Clock inactive", o);
+		Assert.Contains("RaceTotal 3", o);
+		Assert.Contains("RaceCurrent 1", o);
+		Assert.Contains("RaceStart inactive", o);
+		Assert.Contains("RacePoint active", o);
+		Assert.Contains("RaceTime 0017", o);
+		Assert.Contains("RaceCurrent 3", o);
+		Assert.Contains("RaceWon active", o);
+		//16 food and 20 whole seconds left
+		Assert.Contains("FruitNums 36", o);
+		Assert.Contains("Level_To_Load=0", o);
+		Assert.Contains("scene MainMenu\nFoodNums 36", o.Replace("\r", ""));
+		o = Play(prefs, "wait 7", "tap Play", "tap Level1", "tap Race1", "wait 3.1", "wait 6.5", "hold Forward 1.3",
+			"wait 20", "show RaceWon", "show RaceLost", "wait 1", "prefs");
+		Assert.Contains("RaceWon inactive", o);
+		Assert.Contains("RaceLost active", o);
+		Assert.Contains("Total_Food=37", o);
+	}
+
+	[Fact]
+	public void PauseStopsPandaAndClock () {
+		string o = Play(NewPrefs(), Level("Collect"), "wait 7.5", "tap Pause", "wait 1", "show PauseScreen", "show ClockHand",
+			"hold Forward 1", "show ClockHand", "show Panda_prefab", "tap Pause", "wait 1", "show PauseScreen", "hold Forward 1", "show Panda_prefab");
+		Assert.Contains("PauseScreen active pos=(500.00, 0.00, 0.00)", o);
+		Assert.Equal(2, o.Split("ClockHand active pos=(504.00, 4.00, 0.00) rot=(0.00, 0.00, 1.59)").Length - 1);
+		Assert.Contains("Panda_prefab active pos=(0.00, 0.00, 0.00)", o);
+		Assert.Contains("PauseScreen active pos=(500.00, 20.00, 0.00)", o);
+		Assert.Contains("Panda_prefab active pos=(0.00, 0.00, 4.00)", o);
+	}
+
+	[Fact]
+	public void SticksTurnAndWalkThePanda () {
+		string o = Play(NewPrefs(), Level("Collect", "DualStick"), "show TouchControls", "stick MoveStick 0 1", "wait 6", "show Player",
+			"wait 1.5", "stick MoveStick 1 0", "wait 1.5", "stick MoveStick 0 1", "wait 1", "show Player");
+		//only the chosen rig stays
+		Assert.Contains("no object TouchControls", o);
+		Assert.Contains("Player active pos=(0.00, 0.00, 0.00)", o);
+		Assert.Contains("Player active pos=(3.99, 0.00, 4.49) rot=(0.00, 86.40, 0.00)", o);
+	}
+
+	[Fact]
+	public void ScenerySpinsAndFades () {
+		string o = Play(NewPrefs(), Level("Collect"), "show CarrotItem", "show Dark", "wait 6.5", "show CarrotItem", "hold Forward 4", "show Dark");
+		Assert.Contains("CarrotItem active pos=(0.00, 0.20, 3.00) rot=(0.00, 7.20, 0.00)", o);
+		Assert.Contains("CarrotItem active pos=(0.00, 0.20, 3.00) rot=(0.00, 232.20, 0.00)", o);
+		Assert.Contains("Dark active pos=(0.00, 1.00, 18.00) rot=(0.00, 0.00, 0.00) tex=dark alpha=1.00", o);
+		Assert.Contains("Dark active pos=(0.00, 1.00, 18.00) rot=(0.00, 0.00, 0.00) tex=dark alpha=0.75", o);
 	}
 }
