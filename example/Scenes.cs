@@ -183,10 +183,37 @@ public static class Scenes {
 			r.part_raceCross = cross;
 			gp.racePoints.Add(r);
 		}
+		//AI pandas walk two hubs' waypoint loops; the way between the hubs crosses the panda's at z 24
+		WayPointHub left = Hub("Hub1", -6, -8);
+		WayPointHub right = Hub("Hub2", 6, 8);
+		left.nextHubs.Add(right);
+		right.nextHubs.Add(left);
+		for (int i = 0; i < 2; i++) {
+			GameObject g = Obj("AIPanda" + (i + 1), null, i * 18 - 6, 0, 24);
+			Box(g, 1, 1, 1, true);
+			Look(g, "AIPanda");
+			AIPanda ai = g.AddComponent<AIPanda>();
+			ai.gp = gp;
+			ai.firstHub = i == 0 ? left : right;
+			gp.ai_bears.Add(ai);
+		}
 		Transition fade = Obj("Transition", null, 0, 1, 18).AddComponent<Transition>();
 		fade.dark = Look(Obj("Dark", fade.gameObject, 0, 0, 0), "dark").transform;
 		fade.light = Look(Obj("Light", fade.gameObject, 0, 0, 0), "light").transform;
 		fade.light.renderer.material.color = new Color(1, 1, 1, 0.5f);
+	}
+
+	//a hub at z 24 with a loop of two waypoints at x
+	static WayPointHub Hub (string name, float hubX, float x) {
+		WayPointHub hub = Obj(name, null, hubX, 0, 24).AddComponent<WayPointHub>();
+		WayPoint a = Obj(name + "A", null, x, 0, 22).AddComponent<WayPoint>();
+		WayPoint b = Obj(name + "B", null, x, 0, 26).AddComponent<WayPoint>();
+		a.gameObject.tag = "WayPoint";
+		b.gameObject.tag = "WayPoint";
+		hub.firstWP = a.transform;
+		a.nextPoint = b.transform;
+		b.nextPoint = hub.transform;
+		return hub;
 	}
 
 	//food that shrinks away when eaten

@@ -193,9 +193,9 @@ public class GamePlay : MonoBehaviour {
 				}
 			//else if game type is tag
 			}else if (gameType == GameType.tag) {
-				// The tag clock only runs while the player is not "it", so it measures time spent
-				// free.
-				if (!bear.it && !paused) {
+				// The tag clock only runs in play while the player is not "it", so it measures
+				// time spent free.
+				if (gameStarted && !bear.it && !paused) {
 					tagTimer += Time.deltaTime;
 					UpdateTagTimer();
 				}

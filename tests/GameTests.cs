@@ -189,4 +189,21 @@ public class GameTests {
 		Assert.Contains("Dark active pos=(0.00, 1.00, 18.00) rot=(0.00, 0.00, 0.00) tex=dark alpha=1.00", o);
 		Assert.Contains("Dark active pos=(0.00, 1.00, 18.00) rot=(0.00, 0.00, 0.00) tex=dark alpha=0.75", o);
 	}
+
+	[Fact]
+	public void TagGameCountsTimeFree () {
+		string o = Play(NewPrefs(), Level("Tag"), "wait 6.5", "number TagTime", "wait 1", "show AIPanda1", "hold Forward 6", "number TagTime",
+			"wait 5", "show AIPanda1", "number TagTime", "hold Forward 1", "wait 2", "number TagTime", "wait 2", "number TagTime",
+			"tap Pause", "show AIPanda2", "wait 1", "show AIPanda2", "tap Pause", "wait 120", "prefs");
+		//the clock starts at 0, and stays while the player is it
+		Assert.Contains("TagTime 0000\nAIPanda1 active pos=(-7.47, 0.00, 22.53)", o.Replace("\r", ""));
+		Assert.Contains("TagTime 0000\nAIPanda1 active pos=(0.00, 0.00, 24.00)", o.Replace("\r", ""));
+		//tagged, the panda chases the player, who is free until caught
+		Assert.Contains("TagTime 0004", o);
+		//a pause stops the AI pandas too
+		Assert.Contains("TagTime 0006\nTagTime 0006\nAIPanda2 active pos=(-8.00, 0.00, 25.60) rot=(0.00, 0.00, 0.00) tex=AIPanda alpha=1.00\n"
+			+ "AIPanda2 active pos=(-8.00, 0.00, 25.60)", o.Replace("\r", ""));
+		//16 food and 6 s / 5
+		Assert.Contains("Total_Food=17", o);
+	}
 }
