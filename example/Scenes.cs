@@ -197,6 +197,50 @@ public static class Scenes {
 			ai.firstHub = i == 0 ? left : right;
 			gp.ai_bears.Add(ai);
 		}
+		//the plane area lies to the right of the start, the slide further ahead
+		PlaneArea area = Obj("PlaneArea", null, 8, 0, 0).AddComponent<PlaneArea>();
+		area.gameObject.layer = 2;
+		Box(area.gameObject, 3, 20, 16, true);
+		area.dummy = Obj("Dummy", null, 8, 0, 0);
+		Look(area.dummy, "plane");
+		area.plane = Obj("Plane", null, 12, 6, 0);
+		area.plane.tag = "Plane";
+		Box(area.plane, 1, 0.5f, 1, false);
+		Look(area.plane, "plane");
+		PlaneMovement flight = area.plane.AddComponent<PlaneMovement>();
+		flight.turnSpeed = 90;
+		flight.prop = Obj("Prop", area.plane, 0.6f, 0, 0).transform;
+		area.planeStick = Obj("PlaneStick", gui, 0, -3, 0);
+		flight.moveStick = area.planeStick.AddComponent<Joystick>();
+		Buttons back = Button("PlaneBack", area.planeStick, 3, 0, Buttons.ButtonType.planeBack, null);
+		back.planeArea = area;
+		area.planeBackButton = back.gameObject;
+		area.planeStick.SetActive(false);
+		area.planeCam = Obj("PlaneCam", null, 6, 8, 0);
+		area.planeCam.AddComponent<Camera>();
+		PlaneCamera follow = area.planeCam.AddComponent<PlaneCamera>();
+		follow.camPoint = Obj("CamPoint", area.plane, -6, 2, 0).transform;
+		follow.camFocus = area.plane.transform;
+		area.planeCam.SetActive(false);
+		area.returnPoint = Obj("ReturnPoint", null, 4, 0, -3);
+		area.returnPoint.SetActive(false);
+		Food("SkyCarrot", PickUp.type.carrot, 20, 6, 0);
+
+		Slide slide = Obj("Slide", null, 0, 0, 30).AddComponent<Slide>();
+		Box(slide.gameObject, 2, 2, 2, true);
+		float[] x = { 0, 2, 2 };
+		float[] z = { 31, 35, 41 };
+		for (int i = 0; i < 3; i++) {
+			slide.slidePoints.Add(Obj("SlidePoint" + i, null, x[i], 0, z[i]).transform);
+			slide.slideSpeeds.Add(i * 2 + 2);
+		}
+		slide.slideCar = Obj("SlideCar", null, 0, 0, 31).transform;
+		Look(slide.slideCar.gameObject, "car");
+		slide.seat = Obj("Seat", slide.slideCar.gameObject, 0, 0, 0).transform;
+		slide.slideCar.rotation = Quaternion.LookRotation(new Vector3(2, 0, 4));
+		slide.seat.gameObject.AddComponent<AudioSource>().clip = Clip(1);
+		slide.exit = Obj("SlideExit", null, 2, 0, 43).transform;
+
 		Transition fade = Obj("Transition", null, 0, 1, 18).AddComponent<Transition>();
 		fade.dark = Look(Obj("Dark", fade.gameObject, 0, 0, 0), "dark").transform;
 		fade.light = Look(Obj("Light", fade.gameObject, 0, 0, 0), "light").transform;

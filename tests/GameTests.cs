@@ -206,4 +206,39 @@ public class GameTests {
 		//16 food and 6 s / 5
 		Assert.Contains("Total_Food=17", o);
 	}
+
+	//sticks: turn right and walk into the plane area
+	const string ToPlane = "wait 6.5\nstick MoveStick 1 0\nwait 1.5\nstick MoveStick 0 1\nwait 1.6\nstick MoveStick 0 0\nwait 0.1";
+
+	[Fact]
+	public void PlaneFliesCrashesAndEnds () {
+		string o = Play(NewPrefs(), Level("Collect", "DualStick"), ToPlane, "show Player", "show Dummy", "wait 2", "number FruitNums", "show PlaneCam",
+			"stick PlaneStick 0 1", "wait 1", "stick PlaneStick 0 0", "wait 2", "show Plane", "stick PlaneStick 1 0", "wait 2",
+			"stick PlaneStick 0 0", "wait 3", "show Plane", "show Player", "stick MoveStick 0 1", "wait 1", "stick MoveStick 0 0", "wait 0.5", "show Plane");
+		Assert.Contains("Player inactive", o);
+		Assert.Contains("Dummy inactive", o);
+		//the carrot flown through counts, and the camera trails the plane
+		Assert.Contains("FruitNums 1", o);
+		Assert.Contains("PlaneCam active pos=(15.80, 8.00, 0.00) rot=(16.16, 90.00, 0.00)", o);
+		//the dive hit the ground: back at the start, flying level
+		Assert.Contains("Plane active pos=(14.30, 6.00, 0.00) rot=(0.00, 0.00, 0.00)", o);
+		//turned and flown back into the area: the ride ends, and the area waits 5 s
+		Assert.Contains("Player active pos=(4.00, 0.00, -3.00)", o);
+		Assert.Equal(2, o.Split("Plane inactive pos=(10.00, 6.00, -6.37) rot=(0.00, 180.00, 0.00)").Length - 1);
+		o = Play(NewPrefs(), Level("Collect", "DualStick"), ToPlane, "wait 1", "tap PlaneBack", "show Player", "show Plane", "show Dummy");
+		Assert.Contains("Player active pos=(4.00, 0.00, -3.00)", o);
+		Assert.Contains("Plane inactive", o);
+		Assert.Contains("Dummy active", o);
+	}
+
+	[Fact]
+	public void SlideCarriesThePandaToTheExit () {
+		string o = Play(NewPrefs(), Level("Collect"), "wait 6.5", "hold Forward 7.5", "show Panda_prefab", "wait 2.4", "show Panda_prefab",
+			"wait 3", "show Panda_prefab", "show SlideCar", "hold Forward 1", "show Panda_prefab");
+		Assert.Contains("Panda_prefab active pos=(0.00, 0.00, 28.56)", o);
+		Assert.Contains("Panda_prefab active pos=(2.06, 0.00, 36.11)", o);
+		Assert.Contains("Panda_prefab active pos=(2.00, 0.00, 43.00)", o);
+		Assert.Contains("SlideCar active pos=(0.00, 0.00, 31.00)", o);
+		Assert.Contains("Panda_prefab active pos=(1.91, 0.00, 47.00)", o);
+	}
 }
