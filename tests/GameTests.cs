@@ -25,7 +25,7 @@ public class GameTests {
 		StringWriter output = new StringWriter();
 		Program.Run(new StringReader(string.Join("\n", commands)), output);
 		Assert.DoesNotContain("error:", output.ToString());
-		return output.ToString();
+		return output.ToString().Replace("\r", "");
 	}
 
 	[Fact]
@@ -33,7 +33,7 @@ public class GameTests {
 		string o = Play(NewPrefs(), "wait 2.5", "show Name", "wait 3", "show Name", "wait 1.5", "wait 1", "prefs", "show Controls", "number FoodNums");
 		//the name fades in from 1 s and out from 4 s
 		Assert.StartsWith("scene Splash\nName active pos=(0.00, 0.00, 0.00) rot=(0.00, 0.00, 0.00) tex=Name alpha=1.00\n"
-			+ "Name active pos=(0.00, 0.00, 0.00) rot=(0.00, 0.00, 0.00) tex=Name alpha=0.00\nscene LoadingScreen\nscene MainMenu\n", o.Replace("\r", ""));
+			+ "Name active pos=(0.00, 0.00, 0.00) rot=(0.00, 0.00, 0.00) tex=Name alpha=0.00\nscene LoadingScreen\nscene MainMenu\n", o);
 		foreach (string saved in new[] { "Played_Once=4", "Level_1_Unlocked=1", "Level_2_Unlocked=0", "Total_Food=0", "Shop_Item_0=1", "Current_Character=0" })
 			Assert.Contains(saved, o);
 		Assert.Contains("Controls active pos=(0.00, 0.00, 0.00)", o);
@@ -45,7 +45,7 @@ public class GameTests {
 		string prefs = NewPrefs();
 		string o = Play(prefs, Menu, "send Menu AddFood 125", "number FoodNums", "wait 0.1", "number FoodNums", "prefs");
 		//the counter spins up to the saved total
-		Assert.Contains("FoodNums 114\nFoodNums 125", o.Replace("\r", ""));
+		Assert.Contains("FoodNums 114\nFoodNums 125", o);
 		Assert.Contains("Total_Food=125", o);
 		o = Play(prefs, "wait 8", "show Controls", "number FoodNums");
 		Assert.Contains("Controls active pos=(20.00, 0.00, 0.00)", o);
@@ -93,11 +93,11 @@ public class GameTests {
 	[Fact]
 	public void PlayLevelLoadsItInThatMode () {
 		string o = Play(NewPrefs(), Menu, "tap Play", "tap Level1", "tap Race1", "prefs", "wait 2.9", "show Loading", "wait 0.2");
-		Assert.Contains("scene LoadingScreen\nControl_Mode=touch", o.Replace("\r", ""));
+		Assert.Contains("scene LoadingScreen\nControl_Mode=touch", o);
 		Assert.Contains("Game_Mode=Race", o);
 		Assert.Contains("Level_To_Load=1", o);
 		//after 3 s
-		Assert.Contains("Loading active pos=(0.00, 0.00, 0.00) rot=(0.00, 0.00, 0.00)\nscene Level_1\n", o.Replace("\r", ""));
+		Assert.Contains("Loading active pos=(0.00, 0.00, 0.00) rot=(0.00, 0.00, 0.00)\nscene Level_1\n", o);
 	}
 
 	[Fact]
@@ -152,7 +152,7 @@ public class GameTests {
 		//16 food and 20 whole seconds left
 		Assert.Contains("FruitNums 36", o);
 		Assert.Contains("Level_To_Load=0", o);
-		Assert.Contains("scene MainMenu\nFoodNums 36", o.Replace("\r", ""));
+		Assert.Contains("scene MainMenu\nFoodNums 36", o);
 		o = Play(prefs, "wait 7", "tap Play", "tap Level1", "tap Race1", "wait 3.1", "wait 6.5", "hold Forward 1.3",
 			"wait 20", "show RaceWon", "show RaceLost", "wait 1", "prefs");
 		Assert.Contains("RaceWon inactive", o);
@@ -196,13 +196,13 @@ public class GameTests {
 			"wait 5", "show AIPanda1", "number TagTime", "hold Forward 1", "wait 2", "number TagTime", "wait 2", "number TagTime",
 			"tap Pause", "show AIPanda2", "wait 1", "show AIPanda2", "tap Pause", "wait 120", "prefs");
 		//the clock starts at 0, and stays while the player is it
-		Assert.Contains("TagTime 0000\nAIPanda1 active pos=(-7.47, 0.00, 22.53)", o.Replace("\r", ""));
-		Assert.Contains("TagTime 0000\nAIPanda1 active pos=(0.00, 0.00, 24.00)", o.Replace("\r", ""));
+		Assert.Contains("TagTime 0000\nAIPanda1 active pos=(-7.47, 0.00, 22.53)", o);
+		Assert.Contains("TagTime 0000\nAIPanda1 active pos=(0.00, 0.00, 24.00)", o);
 		//tagged, the panda chases the player, who is free until caught
 		Assert.Contains("TagTime 0004", o);
 		//a pause stops the AI pandas too
 		Assert.Contains("TagTime 0006\nTagTime 0006\nAIPanda2 active pos=(-8.00, 0.00, 25.60) rot=(0.00, 0.00, 0.00) tex=AIPanda alpha=1.00\n"
-			+ "AIPanda2 active pos=(-8.00, 0.00, 25.60)", o.Replace("\r", ""));
+			+ "AIPanda2 active pos=(-8.00, 0.00, 25.60)", o);
 		//16 food and 6 s / 5
 		Assert.Contains("Total_Food=17", o);
 	}

@@ -39,13 +39,14 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		internal List<Component> components = new List<Component>();
-		public Transform transform;
+		public Transform transform { get; private set; }
 		public string tag = "Untagged";
 		public int layer;
-		public bool activeSelf = true;
+		public bool activeSelf { get; internal set; }
 
 		public GameObject (string name) {
 			this.name = name;
+			activeSelf = true;
 			transform = AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
@@ -93,7 +94,7 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
-		public GameObject gameObject;
+		public GameObject gameObject { get; internal set; }
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		internal override bool dead { get { return ReferenceEquals(gameObject, null) || gameObject.destroyed; } }
