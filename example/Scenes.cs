@@ -96,7 +96,7 @@ public static class Scenes {
 		GamePlay gp = gui.AddComponent<GamePlay>();
 		LevelTimer timer = gui.AddComponent<LevelTimer>();
 		gp.numsText = Digits();
-		gp.raceTimer = 20;
+		gp.raceTimer = 62;
 		gp.sound_carrots = Clip(0.04f);
 		gp.collectionHUD = Obj("CollectHUD", gui, 0, 4, 0);
 		gp.melonNums = Row("FruitNums", gp.collectionHUD, 4, 0, 0);

@@ -27,8 +27,8 @@ public class BearController: MonoBehaviour
 		// toward.
 		mPos.localPosition = new Vector3(h, 0, v);
 			
-		// Movement runs only when v or h exceeds 0.1.
-		if (v > 0.1f || h > 0.1f) 
+		// Movement runs only when v or h is beyond ±0.1.
+		if (Mathf.Abs(v) > 0.1f || Mathf.Abs(h) > 0.1f) 
 		{
 			if(InAnge())
 			{
@@ -58,12 +58,12 @@ public class BearController: MonoBehaviour
 	}
 
 	/// <summary>
-	/// This gives the signed angle between world forward and the direction from mPos to the bear.
+	/// This gives the signed angle between the bear's forward and the direction from mPos to the bear.
 	/// Beyond ±5 degrees, the bear turns.
 	/// </summary>
 	private bool InAnge()
 	{
-		Vector3 forward = Vector3.forward;
+		Vector3 forward = transform.forward;
 
 		Vector3 norm = Vector3.Cross(Vector3.up, forward);
 		

@@ -373,8 +373,7 @@ public class GamePlay : MonoBehaviour {
 
 		string tmp;
 		string digits;
-		// Splits the seconds left into min and sec, e.g. 125.4 gives 2 and 5. The minute digits
-		// are left unchanged when min is 0.
+		// Splits the seconds left into min and sec, e.g. 125.4 gives 2 and 5.
 		float min = Mathf.Floor(raceTimer / 60.0f);
 		float sec = Mathf.Floor(raceTimer % 60.0f);
 		if (min > 9) {		
@@ -388,6 +387,9 @@ public class GamePlay : MonoBehaviour {
 			tmp = tmp[0].ToString();
 			raceTimesMinTen.renderer.material.mainTexture = numsText[0];
 			raceTimesMinOne.renderer.material.mainTexture = numsText[int.Parse(tmp)];		
+		}else{
+			raceTimesMinTen.renderer.material.mainTexture = numsText[0];
+			raceTimesMinOne.renderer.material.mainTexture = numsText[0];
 		}
 
 		if (sec > 9) {		

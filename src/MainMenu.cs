@@ -195,6 +195,7 @@ public class MainMenu : MonoBehaviour {
 		int start = totalFood;
 		totalFood += amount;
 		PlayerPrefs.SetInt("Total_Food", totalFood);
+		StopAllCoroutines();
 		StartCoroutine(SpinNumsUp(amount, start));
 	}
 
@@ -202,6 +203,7 @@ public class MainMenu : MonoBehaviour {
 		int start = totalFood;
 		totalFood -= amount;
 		PlayerPrefs.SetInt("Total_Food", totalFood);
+		StopAllCoroutines();
 		StartCoroutine(SpinNumsDown(amount, start));
 	}
 

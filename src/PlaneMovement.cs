@@ -92,6 +92,12 @@ public class PlaneMovement : MonoBehaviour
 
 		canCrash = true;
 	}
+
+	private void OnDisable()
+	{
+		// Hiding the plane stops CrashDelay, so the next ride can reset it again.
+		canCrash = true;
+	}
 	
 	private void OnCollisionEnter()
 	{

@@ -124,10 +124,9 @@ public class Slide : MonoBehaviour
 					bear = bearCont.playerObj;
 				}
 
+				// The car starts moving 1.5 seconds after the player enters.
+				StartCoroutine(SlidePause());
 			}
-
-			// The car starts moving 1.5 seconds after the player enters.
-			StartCoroutine(SlidePause());
 		}
 	}
 }

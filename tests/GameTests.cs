@@ -138,7 +138,7 @@ public class GameTests {
 	[Fact]
 	public void RaceGameWonOrLostThenBackToMenu () {
 		string prefs = NewPrefs();
-		string o = Play(prefs, Level("Race"), "wait 6.5", "show Clock", "number RaceTotal", "hold Forward 1.3", "number RaceCurrent",
+		string o = Play(prefs, Level("Race"), "wait 6.5", "show Clock", "number RaceTime", "number RaceTotal", "hold Forward 1.3", "number RaceCurrent",
 			"show RaceStart", "show RacePoint", "wait 2", "number RaceTime", "hold Forward 2.5", "number RaceCurrent",
 			"show RaceWon", "number FruitNums", "wait 3", "tap MenuButton", "prefs", "wait 0.6", "number FoodNums");
 		Assert.Contains("Clock inactive", o);
@@ -146,18 +146,20 @@ public class GameTests {
 		Assert.Contains("RaceCurrent 1", o);
 		Assert.Contains("RaceStart inactive", o);
 		Assert.Contains("RacePoint active", o);
-		Assert.Contains("RaceTime 0017", o);
+		//under a minute, the minute digits show 00
+		Assert.Contains("RaceTime 0102", o);
+		Assert.Contains("RaceTime 0059", o);
 		Assert.Contains("RaceCurrent 3", o);
 		Assert.Contains("RaceWon active", o);
-		//16 food and 20 whole seconds left
-		Assert.Contains("FruitNums 36", o);
+		//16 food and 62 whole seconds left
+		Assert.Contains("FruitNums 78", o);
 		Assert.Contains("Level_To_Load=0", o);
-		Assert.Contains("scene MainMenu\nFoodNums 36", o);
+		Assert.Contains("scene MainMenu\nFoodNums 78", o);
 		o = Play(prefs, "wait 7", "tap Play", "tap Level1", "tap Race1", "wait 3.1", "wait 6.5", "hold Forward 1.3",
-			"wait 20", "show RaceWon", "show RaceLost", "wait 1", "prefs");
+			"wait 62", "show RaceWon", "show RaceLost", "wait 1", "prefs");
 		Assert.Contains("RaceWon inactive", o);
 		Assert.Contains("RaceLost active", o);
-		Assert.Contains("Total_Food=37", o);
+		Assert.Contains("Total_Food=79", o);
 	}
 
 	[Fact]
@@ -174,11 +176,13 @@ public class GameTests {
 	[Fact]
 	public void SticksTurnAndWalkThePanda () {
 		string o = Play(NewPrefs(), Level("Collect", "DualStick"), "show TouchControls", "stick MoveStick 0 1", "wait 6", "show Player",
-			"wait 1.5", "stick MoveStick 1 0", "wait 1.5", "stick MoveStick 0 1", "wait 1", "show Player");
+			"wait 1.5", "stick MoveStick 1 0", "wait 2", "show Player", "stick MoveStick 0 -1", "wait 1", "show Player");
 		//only the chosen rig stays
 		Assert.Contains("no object TouchControls", o);
 		Assert.Contains("Player active pos=(0.00, 0.00, 0.00)", o);
-		Assert.Contains("Player active pos=(3.99, 0.00, 4.49) rot=(0.00, 86.40, 0.00)", o);
+		//it turns on until the stick is let go, and backs up when pulled back
+		Assert.Contains("Player active pos=(0.00, 0.00, 4.24) rot=(0.00, 180.00, 0.00)", o);
+		Assert.Contains("Player active pos=(0.00, 0.00, 8.24) rot=(0.00, 180.00, 0.00)", o);
 	}
 
 	[Fact]
@@ -208,7 +212,7 @@ public class GameTests {
 	}
 
 	//sticks: turn right and walk into the plane area
-	const string ToPlane = "wait 6.5\nstick MoveStick 1 0\nwait 1.5\nstick MoveStick 0 1\nwait 1.6\nstick MoveStick 0 0\nwait 0.1";
+	const string ToPlane = "wait 6.5\nstick MoveStick 1 0\nwait 1\nstick MoveStick 0 1\nwait 1.6\nstick MoveStick 0 0\nwait 0.1";
 
 	[Fact]
 	public void PlaneFliesCrashesAndEnds () {
@@ -225,10 +229,13 @@ public class GameTests {
 		//turned and flown back into the area: the ride ends, and the area waits 5 s
 		Assert.Contains("Player active pos=(4.00, 0.00, -3.00)", o);
 		Assert.Equal(2, o.Split("Plane inactive pos=(10.00, 6.00, -6.37) rot=(0.00, 180.00, 0.00)").Length - 1);
-		o = Play(NewPrefs(), Level("Collect", "DualStick"), ToPlane, "wait 1", "tap PlaneBack", "show Player", "show Plane", "show Dummy");
+		o = Play(NewPrefs(), Level("Collect", "DualStick"), ToPlane, "wait 1", "tap PlaneBack", "show Player", "show Plane", "show Dummy",
+			"wait 5.5", "stick MoveStick 0 1", "wait 1", "stick MoveStick 0 0", "show Plane");
 		Assert.Contains("Player active pos=(4.00, 0.00, -3.00)", o);
 		Assert.Contains("Plane inactive", o);
 		Assert.Contains("Dummy active", o);
+		//ended within its 3 s crash wait, the next ride still starts from the placed pose
+		Assert.Contains("Plane active pos=(14.20, 6.00, 0.00) rot=(0.00, 0.00, 0.00)", o);
 	}
 
 	[Fact]

@@ -101,6 +101,22 @@ namespace UnityEngine {
 				Wake(t.gameObject);
 		}
 
+		//OnDisable for what goes inactive with it
+		internal static void Disable (GameObject g) {
+			foreach (Component c in g.components.ToArray()) {
+				MonoBehaviour b = c as MonoBehaviour;
+				if (!ReferenceEquals(b, null) && b.awoken)
+					Call(b, "OnDisable", null);
+			}
+			foreach (Transform t in g.transform.children.ToArray())
+				if (t.gameObject.activeSelf)
+					Disable(t.gameObject);
+		}
+
+		internal static void StopCoroutines (MonoBehaviour owner) {
+			routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && r.method == null);
+		}
+
 		internal static GameObject Copy (GameObject original, Transform parent) {
 			GameObject g = new GameObject(original.name);
 			g.tag = original.tag;

@@ -205,6 +205,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Floor (float f) { return (float)Math.Floor(f); }
+		public static float Abs (float f) { return Math.Abs(f); }
 
 		//as Unity's: Sign(0) is 1
 		public static float Sign (float f) { return f >= 0 ? 1 : -1; }

@@ -56,6 +56,8 @@ namespace UnityEngine {
 		}
 
 		public void SetActive (bool value) {
+			if (!value && activeInHierarchy)
+				Engine.Disable(this);
 			activeSelf = value;
 			if (value)
 				Engine.Wake(this);
@@ -120,6 +122,9 @@ namespace UnityEngine {
 		public void StartCoroutine (IEnumerator routine) { Engine.StartCoroutine(this, routine, null, 0); }
 
 		public void Invoke (string methodName, float time) { Engine.StartCoroutine(this, null, methodName, time); }
+
+		//its coroutines, not its Invokes
+		public void StopAllCoroutines () { Engine.StopCoroutines(this); }
 	}
 
 	public class Transform : Component {
@@ -162,6 +167,8 @@ namespace UnityEngine {
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
 		}
+
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 localEulerAngles {
 			get { return localRotation.eulerAngles; }
