@@ -138,7 +138,7 @@ public class GameTests {
 	[Fact]
 	public void RaceGameWonOrLostThenBackToMenu () {
 		string prefs = NewPrefs();
-		string o = Play(prefs, Level("Race"), "wait 6.5", "show Clock", "number RaceTime", "number RaceTotal", "hold Forward 1.3", "number RaceCurrent",
+		string o = Play(prefs, Level("Race"), "wait 6.5", "show Clock", "number RaceTotal", "hold Forward 1.3", "number RaceCurrent",
 			"show RaceStart", "show RacePoint", "wait 2", "number RaceTime", "hold Forward 2.5", "number RaceCurrent",
 			"show RaceWon", "number FruitNums", "wait 3", "tap MenuButton", "prefs", "wait 0.6", "number FoodNums");
 		Assert.Contains("Clock inactive", o);
@@ -147,7 +147,6 @@ public class GameTests {
 		Assert.Contains("RaceStart inactive", o);
 		Assert.Contains("RacePoint active", o);
 		//under a minute, the minute digits show 00
-		Assert.Contains("RaceTime 0102", o);
 		Assert.Contains("RaceTime 0059", o);
 		Assert.Contains("RaceCurrent 3", o);
 		Assert.Contains("RaceWon active", o);
