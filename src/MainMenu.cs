@@ -100,9 +100,8 @@ public class MainMenu : MonoBehaviour {
 		if (totalFood >= price) {
 			TakeFood(price);
 			PlayerPrefs.SetInt("Level_" + level.ToString() + "_Unlocked", 1);
-			int temp = level - 1;
 			// Levels are numbered from 1, and levelButtons is indexed from 0.
-			levelButtons[temp].gameObject.collider.enabled = true;
+			levelButtons[level - 1].gameObject.collider.enabled = true;
 			lockBut.SetActive(false);
 		}
 	}
