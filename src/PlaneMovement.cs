@@ -6,7 +6,7 @@ public class PlaneMovement : MonoBehaviour
 	public float speed = 5f;
 	public float turnSpeed = 5f;
 
-	LayerMask l = 38932;
+	LayerMask rayMask = 38932;
 
 	public Transform prop;
 
@@ -26,7 +26,7 @@ public class PlaneMovement : MonoBehaviour
 	{
 		// The mask is inverted once here, so the raycasts hit every layer except those set in the
 		// field.
-		l = ~l;
+		rayMask = ~rayMask;
 		startPos = transform.position;
 		startRot = transform.eulerAngles;
 		// The start pose is captured before the object is hidden, so Crash() always resets to the
@@ -41,7 +41,7 @@ public class PlaneMovement : MonoBehaviour
 			moveSpeed = 0f;
 
 			RaycastHit hit;
-			if (Physics.Raycast(transform.position, Vector3.down, out hit, 3f, l))
+			if (Physics.Raycast(transform.position, Vector3.down, out hit, 3f, rayMask))
 			{
 				// Within 3 units of ground, speed scales with height: 1.5 units up gives half of
 				// speed * deltaTime.
@@ -110,7 +110,7 @@ public class PlaneMovement : MonoBehaviour
 		else
 		{
 			RaycastHit hit;
-			if (Physics.Raycast(transform.position, Vector3.down, out hit, 3f, l))
+			if (Physics.Raycast(transform.position, Vector3.down, out hit, 3f, rayMask))
 			{
 				Crash();
 			}
